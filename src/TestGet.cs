@@ -6,15 +6,13 @@ public class TestGet : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		MonsterObject = GameObject.FindGameObjectWithTag ("Monster").GetComponent<Monster>();
-		// Read once at start, so later monster speed changes are never printed.
-		speed = MonsterObject.moveSpeed;
 
 
 	}
 	
 	// Update is called once per frame
 	void Update () {
-	
+		speed = MonsterObject.moveSpeed;
 		print (speed);
 	}
 }

@@ -8,7 +8,7 @@ public class Timer : MonoBehaviour {
 	float startTime; 
 	int score =0;
 	/// <summary>
-	/// Static fields outlive scene loads. Start resets gamestate but not finisshed.
+	/// Static fields outlive scene loads, so Start resets gamestate and finisshed.
 	/// </summary>
 	public static bool finisshed = false;
 	public static GameStates gamestate;
@@ -24,6 +24,7 @@ public class Timer : MonoBehaviour {
 	void Start () {
 		startTime = Time.time;
 		score = 0;
+		finisshed = false;
 		gamestate = GameStates.OnPlay;
 	}
 	
@@ -50,6 +51,7 @@ public class Timer : MonoBehaviour {
 		if(finisshed)
 		{
 			gamestate = GameStates.OnFinish;
+			Finish ();
 		}
 
 		// The else-if stops one press from both pausing and resuming. Escape does nothing once

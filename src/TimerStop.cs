@@ -35,17 +35,18 @@ public class TimerStop : MonoBehaviour {
 	//load the success panel
 	void OnTriggerEnter(Collider col){
 		if (col.gameObject.tag == "Player") {
-			// Under 50 s uses panel 0, 51 to 54 uses panel 1, and 61 or more uses panel 2.
+			Timer.finisshed = true;
+			// Under 50 s uses panel 0, 50 to 54 uses panel 1, and 55 or more uses panel 2.
 			if (totalTime < 50) {
 				scorePanel[0].SetActive(true);
 				StartCoroutine("countDownScore");
 
 			}
-			else if (totalTime > 50 && totalTime < 55) {
+			else if (totalTime >= 50 && totalTime < 55) {
 				scorePanel[1].SetActive(true);
 				StartCoroutine("countDownScore");
 			} 
-			else if(totalTime > 60)
+			else if(totalTime > 54)
 			{
 				scorePanel[2].SetActive(true);
 				StartCoroutine("countDownScore");
