@@ -183,7 +183,6 @@ namespace UnityEngine {
 	}
 
 	public record struct Color (float r, float g, float b, float a) {
-		public static Color white => new Color (1, 1, 1, 1);
 		public static Color cyan => new Color (0, 1, 1, 1);
 	}
 
@@ -285,7 +284,7 @@ namespace UnityEngine.SceneManagement {
 namespace UnityEngine.UI {
 	public class Text : Behaviour {
 		public string text;
-		public Color color = Color.white;
+		public Color color;
 	}
 
 	public class Image : Behaviour {
