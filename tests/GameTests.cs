@@ -4,9 +4,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of ../shared/JOBS.md, then its rules; one class, so they run one at a time.
-public class JobTests {
-	public JobTests () {
+// One test for each thing the game does, then its rules; one class, so they run one at a time.
+public class GameTests {
+	public GameTests () {
 		Engine.Reset ();
 	}
 
